@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UIElements;
 using TMPro;
 /// <summary>
 /// Static flags outlive scene loads, so buttons in the additive scenes signal this object through
