@@ -89,6 +89,7 @@ public class SceneManagement : MonoBehaviour
     }
     public void CallPlayfromMenu()
     {
+        ClickPlayONMenuBoard();
     }
     public int Sum(int[] arry)
     {
