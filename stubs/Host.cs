@@ -32,8 +32,9 @@ namespace UnityEngine
         internal static int scene;
 
         // One frame: Start once before a script's first Update (objects made during the frame start
-        // on the next one), Update, then the deferred destroys and scene loads.
-        public static void Frame()
+        // on the next one), Update, then the deferred destroys and scene loads; true when a scene
+        // was loaded or unloaded.
+        public static bool Frame()
         {
             MonoBehaviour[] scripts = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (MonoBehaviour script in scripts)
@@ -52,6 +53,7 @@ namespace UnityEngine
             sceneQueue.Clear();
             foreach (Action op in sceneOps)
                 op();
+            return sceneOps.Length > 0;
         }
 
         // Calls a script's method by name, public or private; an exception is written out and the
