@@ -117,15 +117,16 @@ public class JobTests
     [Fact]
     public void Job06_DeletePointRemovesTheLastPointThenTheCurveAtTwo()
     {
+        Play.Do("click AddCurve");
         Play.Do("click DeletePoint");
-        Assert.Equal(new[] { "(1.00, 8.00)", "(3.00, 11.00)", "(7.00, 11.00)" }, Points(0));
+        Assert.Equal(new[] { "(1.00, 8.00)", "(3.00, 11.00)", "(7.00, 11.00)" }, Points(2));
         Play.Do("click DeletePoint");
         Play.Do("click DeletePoint");
-        Assert.Equal(1, Scenes.Curves.transform.childCount);
-        Assert.Same(Curve(0).gameObject, Buttons.Target);
-        Assert.Equal("(16.00, 6.00)", Points(0)[0]);
-        Assert.Equal(0, Movements.Target_Index);
-        Assert.Equal(17, Dots);
+        // At two points the curve goes and the last curve left is selected.
+        Assert.Equal(2, Scenes.Curves.transform.childCount);
+        Assert.Same(Curve(1).gameObject, Buttons.Target);
+        Assert.Equal(1, Movements.Target_Index);
+        Assert.Equal(34, Dots);
     }
 
     [Fact]
@@ -403,6 +404,8 @@ public class JobTests
     }
 
     [Theory]
+    [InlineData("(55", '5', "(555) ")]
+    [InlineData("(555) 12", '3', "(555) 123-")]
     [InlineData("(555", '1', "(555) 1")]
     [InlineData("(555)", '1', "(555) 1")]
     [InlineData("(555) 123", '4', "(555) 123-4")]
