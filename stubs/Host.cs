@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const float FrameStep = 1f / 60;
+        internal const float FrameStep = 1f / 60;
 
         // How to build each build index, since scene files are not written.
         public static readonly Dictionary<int, Action> SceneBuilders = new Dictionary<int, Action>();
