@@ -19,14 +19,15 @@ public class JobTests
         Play.Start();
     }
 
+    static Transform[] Children(Transform parent) => Enumerable.Range(0, parent.childCount).Select(parent.GetChild).ToArray();
     static Transform Curve(int i) => Scenes.Curves.transform.GetChild(i);
     static BeizierMovements Movements => Scenes.Beizier.GetComponent<BeizierMovements>();
     static Buttons Buttons => Scenes.Beizier.GetComponent<Buttons>();
     static LineRender LineRender => Scenes.Beizier.GetComponent<LineRender>();
-    static Transform[] Path => Enumerable.Range(0, Scenes.PathContainer.transform.childCount).Select(Scenes.PathContainer.transform.GetChild).ToArray();
+    static Transform[] Path => Children(Scenes.PathContainer.transform);
     static int Dots => Path.Count(t => t.GetComponent<LineRenderer>() == null);
     static int HandleLines(Color color) => Path.Count(t => t.GetComponent<LineRenderer>()?.material.color.Equals(color) == true);
-    static string[] Points(int curve) => Enumerable.Range(0, Curve(curve).childCount).Select(i => ((Vector2)Curve(curve).GetChild(i).position).ToString()).ToArray();
+    static string[] Points(int curve) => Children(Curve(curve)).Select(p => ((Vector2)p.position).ToString()).ToArray();
     static Vector3 Cart => Scenes.Cart.transform.position;
     static Vector3 Camera => Scenes.MainCamera.transform.position;
     static float Zoom => Scenes.MainCamera.GetComponent<UnityEngine.Camera>().orthographicSize;
@@ -180,7 +181,7 @@ public class JobTests
         Play.Do("click MoveCurve");
         GameObject arrows = Buttons.Cordinates;
         Play.Do("click UpdateTrack");
-        Transform[] lines = Enumerable.Range(0, Scenes.Lines.transform.childCount).Select(Scenes.Lines.transform.GetChild).ToArray();
+        Transform[] lines = Children(Scenes.Lines.transform);
         Assert.Equal(2, lines.Length);
         Assert.Equal(17, lines[1].GetComponent<LineRenderer>().positionCount);
         Assert.Equal(Movements.GizmosPoints2d(Curve(1).gameObject), lines[1].GetComponent<EdgeCollider2D>().points);
