@@ -16,16 +16,16 @@ public class BeizierEquation : MonoBehaviour
         return point;
     }
     /// <summary>
-    /// Binomial coefficient times t^i (1-t)^(n-i); the integer division is exact because
-    /// n!/(i!(n-i)!) is always whole.
+    /// Binomial coefficient times t^i (1-t)^(n-i); the factorials are doubles, since 13! is past
+    /// the int range.
     /// </summary>
     float BPolynomial(int n, int i, float t) //this is the bernstein polynomial
     {
-        return Factorial(n)/(Factorial(i)*Factorial(n-i)) * Mathf.Pow(t,i) * Mathf.Pow(1-t,n-i);
+        return (float)(Factorial(n)/(Factorial(i)*Factorial(n-i))) * Mathf.Pow(t,i) * Mathf.Pow(1-t,n-i);
     }
-    int Factorial(int n)
+    double Factorial(int n)
     {
-        int fact = 1;
+        double fact = 1;
         if(n>0)
         {
             for (int i = n; i>1; i--)

@@ -64,6 +64,8 @@ public class JobTests
         Near(2, 3, equation.BEquation(cubic, 0.5f));
         Near(4, 0, equation.BEquation(cubic, 1));
         Near(1, 1, equation.BEquation(new[] { new Vector2(0, 0), new Vector2(1, 2), new Vector2(2, 0) }, 0.5f));
+        // Fourteen points, as ten clicks on AddPoint give: 13! is past the int range.
+        Near(1, 1, equation.BEquation(Enumerable.Repeat(new Vector2(1, 1), 14).ToArray(), 0.5f));
     }
 
     [Fact]
