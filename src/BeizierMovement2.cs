@@ -32,14 +32,15 @@ public class BeizierMovement2 : MonoBehaviour
             // points, not the curve length; for example, gap 2 and distance 5.3 give 10.6, so i
             // runs 0 to 10.
             float magnitude = BezierpointGap * (PointBegin - PointEnd).magnitude;
-            Vector3[] Points = new Vector3[(int)magnitude + 1];
+            Vector3[] Points = new Vector3[(int)(magnitude + 0.01) + 1];
 
 
-            // The 0.01 slack lets the last index land on t = 1 when magnitude is a whole number;
-            // otherwise the final t stays below 1.
+            // The 0.01 slack adds a last index when magnitude falls just short of a whole number,
+            // so the final t lands at or just past 1 and the array is sized for it; otherwise the
+            // final t stays below 1.
             for(int i = 0; i - magnitude <= 0.01; i++)
             {
-                float t = i/magnitude;
+                float t = magnitude > 0 ? i/magnitude : 0;
                 Vector3 Vec = Beizier.BEquation(ArrayBeizier2,t);
                 Points[i] = Vec + new Vector3(0,0,-3);
             }
@@ -62,12 +63,12 @@ public class BeizierMovement2 : MonoBehaviour
             Vector2 PointEnd = ArrayBeizier2[ArrayBeizier2.Length-1];
 
             float magnitude = BezierpointGap * (PointBegin - PointEnd).magnitude;
-            Vector2[] Points = new Vector2[(int)magnitude + 1];
+            Vector2[] Points = new Vector2[(int)(magnitude + 0.01) + 1];
 
 
             for(int i = 0; i - magnitude <= 0.01; i++)
             {
-                float t = i/magnitude;
+                float t = magnitude > 0 ? i/magnitude : 0;
                 Vector3 Vec = Beizier.BEquation(ArrayBeizier2,t);
                 Points[i] = Vec + new Vector3(0,0,-3);
             }

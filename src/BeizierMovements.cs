@@ -64,13 +64,13 @@ public class BeizierMovements : MonoBehaviour
             Vector2 PointEnd = ArrayBeiziers[j][ArrayBeiziers[j].Length-1];
 
             // Dot density follows the end-to-end distance times BezierpointGap; if the endpoints
-            // coincide, magnitude is 0 and only one dot is placed.
+            // coincide, magnitude is 0 and only one dot is placed, at the first point.
             float magnitude = BezierpointGap * (PointBegin - PointEnd).magnitude;
 
 
             for(int i = 0; i - magnitude <= 0.01; i++)
             {
-                float t = i/magnitude;
+                float t = magnitude > 0 ? i/magnitude : 0;
                 Vector3 vec = Beizier.BEquation(ArrayBeiziers[j],t);                
 
                     GameObject  p1  =   Instantiate(PathPoints,vec + new Vector3(0,0,-3),Quaternion.identity);
@@ -154,12 +154,12 @@ public class BeizierMovements : MonoBehaviour
             Vector2 PointEnd = ArrayBeizier2[ArrayBeizier2.Length-1];
 
             float magnitude = BezierpointGap * (PointBegin - PointEnd).magnitude;
-            Vector3[] Points = new Vector3[(int)magnitude + 1];
+            Vector3[] Points = new Vector3[(int)(magnitude + 0.01) + 1];
 
 
             for(int i = 0; i - magnitude <= 0.01; i++)
             {
-                float t = i/magnitude;
+                float t = magnitude > 0 ? i/magnitude : 0;
                 Vector3 Vec = Beizier.BEquation(ArrayBeizier2,t);
                 Points[i] = Vec + new Vector3(0,0,-3);
             }
@@ -178,12 +178,12 @@ public class BeizierMovements : MonoBehaviour
             Vector2 PointEnd = ArrayBeizier2[ArrayBeizier2.Length-1];
 
             float magnitude = BezierpointGap * (PointBegin - PointEnd).magnitude;
-            Vector2[] Points = new Vector2[(int)magnitude + 1];
+            Vector2[] Points = new Vector2[(int)(magnitude + 0.01) + 1];
 
 
             for(int i = 0; i - magnitude <= 0.01; i++)
             {
-                float t = i/magnitude;
+                float t = magnitude > 0 ? i/magnitude : 0;
                 Vector3 Vec = Beizier.BEquation(ArrayBeizier2,t);
                 Points[i] = Vec + new Vector3(0,0,-3);
             }

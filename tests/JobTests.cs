@@ -80,6 +80,11 @@ public class JobTests
         Near(5, 10.25f, points[8]);
         Near(9, 8, flat[16]);
         Assert.Equal(-3, points[8].z);
+
+        // 2 * 7.997 = 15.994 lies within the loop's 0.01 slack of 16, so i runs to 16.
+        Play.Do("drag 9 8 8.997 8");
+        Assert.Equal(17, Movements.GizmosPoints(Curve(0).gameObject).Length);
+        Assert.Equal(17, Movements.GizmosPoints2d(Curve(0).gameObject).Length);
     }
 
     [Fact]
