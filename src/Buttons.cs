@@ -60,9 +60,10 @@ public class Buttons : MonoBehaviour
     public void DeletePoint()
     {
         // At two points the whole curve is removed instead of a point, so no curve is left with
-        // fewer than two points, which the handle lines need.
+        // fewer than two points, which the handle lines need; the only curve left is kept.
         if (Target.transform.childCount == 2)
         {
+            if (Target.transform.parent.childCount == 1) { return; }
             GameObject del = Target;
             // Unparenting first makes the removed object stop counting as a child right away,
             // because Destroy only takes effect at the end of the frame.

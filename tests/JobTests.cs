@@ -135,6 +135,13 @@ public class JobTests
         Assert.Same(Curve(1).gameObject, Buttons.Target);
         Assert.Equal(1, Movements.Target_Index);
         Assert.Equal(34, Dots);
+
+        // The only curve left keeps its two points.
+        for (int i = 0; i < 6; i++)
+            Play.Do("click DeletePoint");
+        Assert.Equal(new[] { "(1.00, 8.00)", "(3.00, 11.00)" }, Points(0));
+        Assert.Same(Curve(0).gameObject, Buttons.Target);
+        Assert.Equal(8, Dots);
     }
 
     [Fact]
