@@ -161,7 +161,8 @@ public class Player_Movement : MonoBehaviour
             
         }
 
-        // t itself is never clamped, so it can run past the array while x stays within it.
+        // t itself is clamped too, so input held past either end does not carry it beyond the array.
+        t = Mathf.Clamp(t, 0, Arry.Length - 1);
         x = (int)t;
         //Clamoing to set limits
         x = Mathf.Clamp(x, 0, Arry.Length - 1);
@@ -180,12 +181,12 @@ public class Player_Movement : MonoBehaviour
         //Rotating 
         if (TranslateSign * TranslationSign_UPDown * V.y > 0)
         {
-            theta = -Vector2.Angle(Direction, Arry[index + 1] - Arry[index]);
+            theta = Vector2.SignedAngle(Direction, Arry[index + 1] - Arry[index]);
         }
         else if (TranslateSign * TranslationSign_UPDown * V.y < 0)
         {
             
-            theta = 180-Vector2.Angle(Direction, Arry[index + 1] - Arry[index]);
+            theta = 180+Vector2.SignedAngle(Direction, Arry[index + 1] - Arry[index]);
 
         }
         // Converted to radians and back in RotateSprite, so the z angle ends up equal to theta in

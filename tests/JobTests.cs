@@ -32,6 +32,15 @@ public class JobTests
     static Vector3 Camera => Scenes.MainCamera.transform.position;
     static float Zoom => Scenes.MainCamera.GetComponent<UnityEngine.Camera>().orthographicSize;
     static string Text(TextMeshProUGUI score, int child) => score.transform.GetChild(child).GetComponent<TextMeshProUGUI>().text;
+    // The car's heading: +y rotated by its z angle.
+    static Vector2 CarHeading
+    {
+        get
+        {
+            float z = Scenes.Car.transform.eulerAngles.z * Mathf.PI / 180;
+            return new Vector2(-Mathf.Sin(z), Mathf.Cos(z));
+        }
+    }
 
     static void Near(float x, float y, Vector3 v)
     {
@@ -390,20 +399,33 @@ public class JobTests
     {
         Vector2[] samples = Movements.GizmosPoints2d(Curve(0).gameObject);
         Near(9, 8, Scenes.Car.transform.position);
+        Play.Do("axis Vertical 1");
+        Play.Do("frames 30");
+        // Held past the last sample, it turns back at once.
         Play.Do("axis Vertical -1");
+        Assert.Equal(samples[15], (Vector2)Scenes.Car.transform.position);
         Play.Do("frames 120");
         Vector2 at = Scenes.Car.transform.position;
         int x = Array.IndexOf(samples, at);
         Assert.InRange(x, 1, 15);
-        // Turned along its way back: heading +y rotated by the z angle points at the previous sample.
-        float z = Scenes.Car.transform.eulerAngles.z * Mathf.PI / 180;
-        Assert.InRange(Vector2.Angle(new Vector2(-Mathf.Sin(z), Mathf.Cos(z)), samples[x - 1] - samples[x]), 0, 10);
+        // Turned along its way back: it heads at the previous sample.
+        Assert.InRange(Vector2.Angle(CarHeading, samples[x - 1] - samples[x]), 0, 10);
 
         Play.Do("axis Vertical 0");
         Play.Do("enter 1");
         Near(16, 6, Scenes.Car.transform.position);
         Play.Do("enter 0");
         Near(9, 8, Scenes.Car.transform.position);
+
+        // Entered at its end, Vertical 1 takes it back along a curve that now ends heading left.
+        Play.Do("drag 9 8 -3 8");
+        Play.Do("axis Vertical 1");
+        samples = Movements.GizmosPoints2d(Curve(0).gameObject);
+        x = Array.IndexOf(samples, (Vector2)Scenes.Car.transform.position);
+        Assert.Equal(samples.Length - 2, x);
+        Assert.InRange(Vector2.Angle(CarHeading, samples[x] - samples[x + 1]), 0, 10);
+        Play.Do("axis Vertical -1");
+        Assert.InRange(Vector2.Angle(CarHeading, samples[^1] - samples[^2]), 0, 10);
     }
 
     [Fact]
