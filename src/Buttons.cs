@@ -20,17 +20,17 @@ public class Buttons : MonoBehaviour
     public void AddPoint()
     {
         //get last child
-        GameObject Point1 = Target.transform.GetChild(Target.transform.childCount-1).gameObject;
+        GameObject Last_Point = Target.transform.GetChild(Target.transform.childCount-1).gameObject;
 
         //Instantiate and get 1st point after last
-        GameObject Ex_1 = Instantiate(Point_Prefab);
+        GameObject Temp_Point = Instantiate(Point_Prefab);
         // The copy is made as a child of a temporary instance, then moved under the curve with
         // local values kept; the temporary instance is destroyed afterwards.
-        GameObject Ex_2 = Instantiate(Point_Prefab,Ex_1.transform,false);
-        Ex_2.transform.SetParent(Target.transform,false);
-        Ex_2.transform.position = Point1.transform.position+new Vector3(1,1,0);
+        GameObject New_Point = Instantiate(Point_Prefab,Temp_Point.transform,false);
+        New_Point.transform.SetParent(Target.transform,false);
+        New_Point.transform.position = Last_Point.transform.position+new Vector3(1,1,0);
 
-        Destroy(Ex_1);
+        Destroy(Temp_Point);
 
         GetComponent<BeizierMovements>().DrawPath();
     }
@@ -41,18 +41,18 @@ public class Buttons : MonoBehaviour
     public void AddCurve()
     {
         //instantiate and get last curve
-        GameObject Curve1 = Instantiate(BeizierCurvePrefab);
+        GameObject Temp_Curve = Instantiate(BeizierCurvePrefab);
         // worldPositionStays is true here, so the copy keeps its world placement while its parent
         // changes.
-        GameObject Curve2 = Instantiate(BeizierCurvePrefab,Curve1.transform,true);
-        Curve2.transform.position = Target.transform.position;
-        Curve2.transform.SetParent(BeizierCurveParent.transform);
-        Target = Curve2;
+        GameObject New_Curve = Instantiate(BeizierCurvePrefab,Temp_Curve.transform,true);
+        New_Curve.transform.position = Target.transform.position;
+        New_Curve.transform.SetParent(BeizierCurveParent.transform);
+        Target = New_Curve;
 
         // The selection index is the sibling index, matching the order DrawPath uses for coloring.
         GetComponent<BeizierMovements>().Target_Index = Target.transform.GetSiblingIndex();
 
-        Destroy(Curve1);
+        Destroy(Temp_Curve);
 
         GetComponent<BeizierMovements>().DrawPath();
     }
@@ -79,7 +79,6 @@ public class Buttons : MonoBehaviour
             
             try
             {
-                GameObject Cor = GameObject.FindGameObjectWithTag("Cordinates");
                 Cordinates.transform.position = Target.transform.position;
             }catch{}
             
@@ -107,18 +106,14 @@ public class Buttons : MonoBehaviour
             // it turns off; the box tint shows the state.
             Cordinates = Instantiate(Arrows);
             Cordinates.transform.position = Target.transform.position;
-            Color col = ToogleMove.GetComponent<Toggle>().transform.GetChild(0).GetComponent<Image>().color;
-            col = Color.red;
-            ToogleMove.GetComponent<Toggle>().transform.GetChild(0).GetComponent<Image>().color = col;
+            ToogleMove.GetComponent<Toggle>().transform.GetChild(0).GetComponent<Image>().color = Color.red;
 
             GetComponent<BeizierMovements>().DrawPath();
         }else
         if (!ToogleMove.GetComponent<Toggle>().isOn)
         {
             Destroy(Cordinates);
-            Color col = ToogleMove.GetComponent<Toggle>().transform.GetChild(0).GetComponent<Image>().color;
-           col = Color.white;
-           ToogleMove.GetComponent<Toggle>().transform.GetChild(0).GetComponent<Image>().color = col;
+           ToogleMove.GetComponent<Toggle>().transform.GetChild(0).GetComponent<Image>().color = Color.white;
 
            GetComponent<BeizierMovements>().DrawPath();
         }
