@@ -29,7 +29,6 @@ public class Player_Movement : MonoBehaviour
     public void OnTriggerEnter2D(Collider2D collision)
     {
         //Dectecting which trigger zone are we crrently in.
-        int steps = Arry.Length;
         Debug.Log(Vector2.SignedAngle(new Vector2  (0,1),new Vector2(1,0)));
         if (collision.gameObject != Target)
         {
@@ -39,16 +38,16 @@ public class Player_Movement : MonoBehaviour
             // it was.
             TranslateSign = DetectingTranslateSign(collision.gameObject);
             //On which diection to move
-            float TranslationSign_UpDown = Input.GetAxis("Vertical");
+            float Input_UpDown = Input.GetAxis("Vertical");
             Vector2[] arry = Beizier.GizmosPoints2d(Target);
             if (TranslateSign < 0) { t = arry.Length - 1; }
             else if(TranslateSign>0) { t = 0; }
             
-            if (TranslationSign_UpDown<0)
+            if (Input_UpDown<0)
             {
                 TranslationSign_UPDown = -1;
             }
-            else if(TranslationSign_UpDown>0)
+            else if(Input_UpDown>0)
             {
                 TranslationSign_UPDown = 1;
             }
@@ -62,16 +61,13 @@ public class Player_Movement : MonoBehaviour
     int DetectingTurns(GameObject G)
     {
         int TranslateSign = DetectingTranslateSign(G);
-        float TranslationSign_UpDown = Input.GetAxis("Vertical");
         Vector2[] arry = Beizier.GizmosPoints2d(G);
         int indx = 0;
         if (TranslateSign < 0) { indx = arry.Length - 1; }
         else if (TranslateSign > 0) { indx = 0; }
-        int _ = indx;
-        _ = _ + TranslateSign;
-        Vector2 CurrentDir = arry[_] - arry[indx];
-        float _theta = Vector2.SignedAngle(MovingDirection_Vec, CurrentDir);
-        if(_theta * Input.GetAxis("Horizontal")<0)
+        Vector2 CurrentDir = arry[indx + TranslateSign] - arry[indx];
+        float TurnAngle = Vector2.SignedAngle(MovingDirection_Vec, CurrentDir);
+        if(TurnAngle * Input.GetAxis("Horizontal")<0)
         {
             return 1;
         }
