@@ -37,7 +37,6 @@ public class LineRender : MonoBehaviour
         if (Simulate)
         {
             Debug.Log(1);
-            BeizierMovements curve_x = GetComponent<BeizierMovements>();
             Debug.Log(2);
             Beizier_obj = GetComponent<BeizierMovements>();
             Debug.Log(3);

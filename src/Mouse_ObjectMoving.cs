@@ -17,8 +17,7 @@ public class Mouse_ObjectMoving : MonoBehaviour
 
     Vector3 GetMouseSpacePos()
     {
-        Vector3 v3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        return v3;
+        return Camera.main.ScreenToWorldPoint(Input.mousePosition);
     }
     void OnMouseDown()
     {
