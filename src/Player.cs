@@ -37,7 +37,7 @@ public class Player : MonoBehaviour
    void RotateSprite(float Angle)
    {
        // Radians are converted to degrees for eulerAngles.
-       transform.eulerAngles = new Vector3(0,0,Angle* 180/(3.14159f));
+       transform.eulerAngles = new Vector3(0,0,Angle* 180/Mathf.PI);
    }
 
    Vector2 RotateVector(Vector2 Direction, float Angle)
