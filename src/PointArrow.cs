@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class PointArrow : MonoBehaviour
 {
-    GameObject g;
+    GameObject arrow;
     public bool dragging = false;
     public bool dragging2 = false;
     public GameObject ArrowPrefab;
@@ -16,7 +16,7 @@ public class PointArrow : MonoBehaviour
     {
         
     }
-    List<GameObject> l = new List<GameObject>();
+    List<GameObject> arrows = new List<GameObject>();
     // Update is called once per frame
     void Update()
     {
@@ -24,25 +24,25 @@ public class PointArrow : MonoBehaviour
         if (dragging2)
         {
             // The list holds at most one arrow, so only one is spawned per drag.
-            if (l.Count == 0)
+            if (arrows.Count == 0)
             {
-                g = Instantiate(ArrowPrefab, Vector3.zero, Quaternion.identity);
-                g.transform.position = transform.position;
-                l.Add(g);
+                arrow = Instantiate(ArrowPrefab, Vector3.zero, Quaternion.identity);
+                arrow.transform.position = transform.position;
+                arrows.Add(arrow);
             }
-            else if (l.Count==1)
+            else if (arrows.Count==1)
             {
-                g.transform.position = transform.position;
+                arrow.transform.position = transform.position;
             }
         }
         //Whenever not dragging destroy the linear arrow
         else
         {
             // A destroyed object tests false, so the arrow is removed once per drag end.
-            if(g)
+            if(arrow)
             {
-                l.Clear();
-                Destroy(g);
+                arrows.Clear();
+                Destroy(arrow);
             }
             
             
