@@ -40,7 +40,7 @@ public class Buttons : MonoBehaviour
     /// </summary>
     public void AddCurve()
     {
-        //instantiate and get last curve
+        //instantiate a temporary curve to copy the new one under
         GameObject Temp_Curve = Instantiate(BeizierCurvePrefab);
         // worldPositionStays is true here, so the copy keeps its world placement while its parent
         // changes.
